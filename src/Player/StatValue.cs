@@ -1,0 +1,14 @@
+using System;
+
+namespace Player
+{
+    /// <summary>
+    /// One mask effect. Using the mask replaces that stat's modifier with value.
+    /// </summary>
+    [Serializable]
+    public struct StatValue
+    {
+        public global::Player.Stats stat;
+        public float value;
+    }
+}
