@@ -1,0 +1,10 @@
+using System;
+
+namespace MasterStylizedProjectile
+{
+    [Serializable]
+    public class EffectsGroup
+    {
+        public string EffectName;
+    }
+}
