@@ -32,6 +32,8 @@ namespace Masks
 
                 playerStat.modifier = effect.value;
             }
+
+            player.GetComponent<PlayerMaskHolder>().CollectMask(this);
         }
     }
 }

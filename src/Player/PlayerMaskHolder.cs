@@ -18,16 +18,27 @@ namespace Player
         /// </summary>
         public bool TryTakeDamage(int damage, out int remainingDamage)
         {
-            remainingDamage = 0;
-            return false;
+            remainingDamage = damage;
+            if (MaskCount == 0) return false;
+
+            PlayerMask mask = _currentMasks[ActiveMask];
+            int absorbed = Mathf.Min(damage, mask.durability);
+            mask.durability -= absorbed;
+            remainingDamage -= absorbed;
+            if (mask.durability <= 0) BreakMask(mask);
+            return remainingDamage == 0;
         }
 
         public void CollectMask(PlayerMask mask)
         {
+            _currentMasks.Add(mask);
+            ActiveMask = MaskCount - 1;
         }
 
         public void BreakMask(PlayerMask mask)
         {
+            _currentMasks.Remove(mask);
+            ActiveMask = Mathf.Max(0, MaskCount - 1);
         }
     }
 }
