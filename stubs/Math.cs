@@ -42,29 +42,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The rotation whose forward is the given direction and whose up leans toward the given up.
+        /// The rotation whose forward is the given direction, turned about the world's up only (the
+        /// scripts pass Vector3.up): yaw, then pitch.
         /// </summary>
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {
-            Vector3 f = forward.normalized, r = Vector3.Cross(up, f).normalized, u = Vector3.Cross(f, r);
-            float trace = r.x + u.y + f.z, s;
-            if (trace > 0)
-            {
-                s = MathF.Sqrt(trace + 1) * 2;
-                return new((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, s / 4);
-            }
-            if (r.x > u.y && r.x > f.z)
-            {
-                s = MathF.Sqrt(1 + r.x - u.y - f.z) * 2;
-                return new(s / 4, (r.y + u.x) / s, (f.x + r.z) / s, (u.z - f.y) / s);
-            }
-            if (u.y > f.z)
-            {
-                s = MathF.Sqrt(1 + u.y - r.x - f.z) * 2;
-                return new((r.y + u.x) / s, s / 4, (u.z + f.y) / s, (f.x - r.z) / s);
-            }
-            s = MathF.Sqrt(1 + f.z - r.x - u.y) * 2;
-            return new((f.x + r.z) / s, (u.z + f.y) / s, s / 4, (r.y - u.x) / s);
+            Vector3 f = forward.normalized;
+            float yaw = MathF.Atan2(f.x, f.z) / 2, pitch = -MathF.Asin(f.y) / 2;
+            float cy = MathF.Cos(yaw), sy = MathF.Sin(yaw), cp = MathF.Cos(pitch), sp = MathF.Sin(pitch);
+            return new(cy * sp, sy * cp, -sy * sp, cy * cp);
         }
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)

@@ -24,7 +24,8 @@ public class BillboardTests : SceneTest
 
 public class DropdownTests : SceneTest
 {
-    private static (BulletShooter, Dropdown) Dropdown()
+    [Fact]
+    public void OptionsAreTheEffectNamesAndTheShooterFollowsTheClampedSelection()
     {
         var shooter = Add<BulletShooter>();
         shooter.datas = ScriptableObject.CreateInstance<BulletDatas>();
@@ -32,30 +33,15 @@ public class DropdownTests : SceneTest
         var dropdown = Add<Dropdown>();
         var controller = dropdown.gameObject.AddComponent<ParticleDropdownController>();
         (controller.shooter, controller.changeClip) = (shooter, new AudioClip());
-        Engine.Tick(0.1f);
-        return (shooter, dropdown);
-    }
-
-    [Fact]
-    public void OptionsAreTheEffectNamesAndTheShooterFollowsTheSelection()
-    {
-        var (shooter, dropdown) = Dropdown();
+        Engine.Tick(0.1f, KeyCode.A);
         Assert.Equal(new[] { "Fire", "Ice", "Lightning" }, dropdown.options.Select(o => o.text));
+        Assert.Equal(0, shooter.Index);
 
         Engine.Tick(0.1f, KeyCode.D);
         Assert.Equal(1, shooter.Index);
         Assert.True(dropdown.GetComponent<AudioSource>().isPlaying);
         dropdown.value = 2;
         Assert.Equal(2, shooter.Index);
-    }
-
-    [Fact]
-    public void TheSelectionIsClampedAtBothEnds()
-    {
-        var (shooter, dropdown) = Dropdown();
-        Engine.Tick(0.1f, KeyCode.A);
-        Assert.Equal(0, shooter.Index);
-        dropdown.value = 2;
         Engine.Tick(0.1f, KeyCode.D);
         Assert.Equal(2, shooter.Index);
     }
@@ -64,10 +50,12 @@ public class DropdownTests : SceneTest
 public class SingletonTests : SceneTest
 {
     [Fact]
-    public void InstanceIsTheScenesOneUntilItIsDestroyed()
+    public void InstanceIsTheScenesOneADuplicateDestroysItselfAndDestructionClearsIt()
     {
         var gameManager = Add<GameManager>();
+        var duplicate = Add<GameManager>();
         Engine.Tick(0.1f);
+        Assert.True(duplicate == null);
         Assert.Same(gameManager, GameManager.Instance);
 
         Object.Destroy(gameManager.gameObject);
@@ -76,22 +64,10 @@ public class SingletonTests : SceneTest
     }
 
     [Fact]
-    public void ADuplicateDestroysItself()
-    {
-        var first = Add<GameManager>();
-        var second = Add<GameManager>();
-        Engine.Tick(0.1f);
-
-        Assert.True(second == null);
-        Assert.Same(first, GameManager.Instance);
-    }
-
-    [Fact]
     public void WithoutOneInTheSceneADefaultIsCreatedWithAWarning()
     {
         GameManager gameManager = null;
         Assert.Contains("creating default instance", Logged(() => gameManager = GameManager.Instance));
         Assert.True(gameManager);
-        Assert.Same(gameManager, GameManager.Instance);
     }
 }

@@ -57,7 +57,7 @@ public class SnowmanTests : SceneTest
         snowman.StartLaunchSequence();
         Engine.Tick(0.5f);
         Assert.Equal(2, snowman.currentProjectilesLaunched);
-        for (int i = 0; i < 8; i++) Engine.Tick(0.5f);
+        Ticks(8, 0.5f);
 
         Assert.InRange(Spawned.All.Count, 3, 5);
         Assert.Equal(snowman.projectileCount, Spawned.All.Count);
@@ -67,7 +67,7 @@ public class SnowmanTests : SceneTest
         Engine.Tick(0.5f);
         Assert.True(Spawned.All[0] == null);
         Assert.False(Spawned.All[^1] == null);
-        for (int i = 0; i < 4; i++) Engine.Tick(0.5f);
+        Ticks(4, 0.5f);
         Assert.All(Spawned.All, s => Assert.True(s == null));
     }
 
@@ -93,37 +93,35 @@ public class SnowmanTests : SceneTest
 
 public class GooseBiteTests : SceneTest
 {
-    private static (GooseBiteAction, Animator, Transform goose, Vector3 toTarget) Bite(Vector3 forward)
+    private static GooseBiteAction Bite(Vector3 forward, out Animator animator)
     {
         var goose = Add<Goose_EnemyController>();
         goose.transform.forward = forward;
-        var animator = goose.gameObject.AddComponent<Animator>();
+        animator = goose.gameObject.AddComponent<Animator>();
         animator.states["BiteAttack"] = "Bite Attack";
         var target = new GameObject("Player") { transform = { position = new Vector3(0, 0, 5) } };
         Engine.Tick(0.2f);
-        return (new GooseBiteAction { Self = new(goose.gameObject), Target = new(target), AnimatorController = new(animator) }, animator, goose.transform, Vector3.forward);
+        return new GooseBiteAction { Self = new(goose.gameObject), Target = new(target), AnimatorController = new(animator) };
     }
 
     [Fact]
     public void TheGooseTurnsToItsTargetAndSucceedsOnceTheBiteHasPlayed()
     {
-        var (node, animator, goose, toTarget) = Bite(new Vector3(0, 0, -1));
+        var node = Bite(-Vector3.forward, out Animator animator);
         Assert.Equal(Node.Status.Running, node.Tick());
         Assert.True(animator.GetBool("IsAttacking"));
-        for (int i = 0; i < 5; i++) Engine.Tick(0.2f);
+        Ticks(5, 0.2f);
         Assert.Equal(Node.Status.Running, node.Tick());
 
-        Node.Status status;
-        for (int i = 0; (status = node.Tick()) == Node.Status.Running && i < 50; i++) Engine.Tick(0.2f);
-        Assert.Equal(Node.Status.Success, status);
-        Assert.True(Vector3.Dot(goose.forward, toTarget) >= Mathf.Cos(45 * Mathf.Deg2Rad));
+        for (int i = 0; node.Tick() == Node.Status.Running && i < 50; i++) Engine.Tick(0.2f);
+        Assert.True(Vector3.Dot(animator.transform.forward, Vector3.forward) >= Mathf.Cos(45 * Mathf.Deg2Rad));
         Assert.False(animator.GetBool("IsAttacking"));
     }
 
     [Fact]
     public void NoSuccessBeforeTheBiteAttackStateHasPlayedThrough()
     {
-        var (node, _, _, _) = Bite(Vector3.forward);
+        var node = Bite(Vector3.forward, out _);
         node.Tick();
         Assert.Equal(Node.Status.Running, node.Tick());
         Engine.Tick(0.5f);

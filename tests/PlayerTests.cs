@@ -27,7 +27,7 @@ public class MeleeTests : SceneTest
         var goose = SwordOnGoose();
         Engine.Tick(0.25f, KeyCode.Mouse0);
         Assert.Equal(90, goose._currentHealth);
-        for (int i = 0; i < 8; i++) Engine.Tick(0.25f);
+        Ticks(8, 0.25f);
         Assert.Equal(90, goose._currentHealth);
     }
 
@@ -37,8 +37,7 @@ public class MeleeTests : SceneTest
         var goose = SwordOnGoose();
         Engine.Tick(0.25f, KeyCode.Mouse0);
         Engine.Tick(0.25f, KeyCode.Mouse0);
-        Engine.Tick(0.25f);
-        Engine.Tick(0.25f);
+        Ticks(2, 0.25f);
         Assert.Equal(90, goose._currentHealth);
         Engine.Tick(0.25f);
         Assert.Equal(80, goose._currentHealth);

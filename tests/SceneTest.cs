@@ -20,6 +20,11 @@ public abstract class SceneTest
         Engine.Tick(0);
     }
 
+    protected static void Ticks(int count, float deltaTime)
+    {
+        for (int i = 0; i < count; i++) Engine.Tick(deltaTime);
+    }
+
     protected static T Add<T>(Vector3 position = default) where T : Component
     {
         var gameObject = new GameObject(typeof(T).Name);
