@@ -87,20 +87,19 @@ var ui = Add<Dropdown>("Dropdown", Vector3.zero);
 var dropdownController = ui.gameObject.AddComponent<ParticleDropdownController>();
 (dropdownController.shooter, dropdownController.changeClip) = (shooter, new AudioClip());
 
-var blackboard = (Goose: goose.gameObject, Snowman: snowman.gameObject, Target: player.gameObject);
 var graphs = new[]
 {
     new Node[]
     {
-        new GetEnemyStatsAction { Self = new(blackboard.Goose), Health = new(), CooldownTimer = new(), AggroRange = new() },
+        new GetEnemyStatsAction { Self = new(goose.gameObject), Health = new(), CooldownTimer = new(), AggroRange = new() },
         new RollRandomNumberAction { MinNumber = new(0), MaxNumber = new(100), RolledPercent = new() },
-        new GooseBiteAction { Self = new(blackboard.Goose), Target = new(blackboard.Target), AnimatorController = new(gooseAnimator) },
-        new DisableCollisionAction { Collider = new(gooseCollider), Self = new(blackboard.Goose) },
+        new GooseBiteAction { Self = new(goose.gameObject), Target = new(player.gameObject), AnimatorController = new(gooseAnimator) },
+        new DisableCollisionAction { Collider = new(gooseCollider), Self = new(goose.gameObject) },
     },
     new Node[]
     {
-        new GetEnemyStatsAction { Self = new(blackboard.Snowman), Health = new(), CooldownTimer = new(), AggroRange = new() },
-        new LaunchSnowballAction { Self = new(blackboard.Snowman), Target = new(blackboard.Target), RotateSpeed = new(), Agent = new(agent) },
+        new GetEnemyStatsAction { Self = new(snowman.gameObject), Health = new(), CooldownTimer = new(), AggroRange = new() },
+        new LaunchSnowballAction { Self = new(snowman.gameObject), Target = new(player.gameObject), RotateSpeed = new(), Agent = new(agent) },
     },
 };
 int[] steps = new int[graphs.Length];

@@ -42,7 +42,7 @@ namespace UnityEngine
 
             foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
             {
-                if (behaviour.enabled && !fresh.Contains(behaviour)) Send(behaviour, "Update");
+                if (behaviour.enabled) Send(behaviour, "Update");
             }
 
             foreach (var routine in routines.ToList())
