@@ -18,12 +18,10 @@ public class Base_Health : MonoBehaviour {
     }    
 
     /// <summary>
-    /// Adds the given value to the current health.
+    /// Sets the current health to the given value.
     /// </summary>
     public virtual void SetHealth(float value) {
-        // This adds to the current value rather than replacing it, so Start yields maxHealth only
-        // while _currentHealth begins at zero.
-        _currentHealth += value;
+        _currentHealth = value;
     }
 
     /// <summary>

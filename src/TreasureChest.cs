@@ -11,28 +11,40 @@ public class TreasureChest : MonoBehaviour {
     private Collider _collider;
     private bool _inCollisionRange;
     private bool _openedChest;
+    private PlayerController _playerInRange;
 
     private void Start() {
         _collider = GetComponent<Collider>();
     }
 
+    private void Update() {
+        // GetKeyDown is true for one frame only and a frame need not hold a physics step, so the
+        // key is read here, every frame, while the player is inside the trigger.
+        if (_inCollisionRange && !_openedChest && Input.GetKeyDown(KeyCode.E)) {
+            OpenTreasure(_playerInRange);
+        }
+    }
+
     private void OnTriggerStay(Collider collision) {
         if (collision.TryGetComponent(out PlayerController playerController)) {
-            // GetKeyDown is true for one frame only, so opening needs the key press to land in a
-            // frame where the player is still inside the trigger.
-            if (!_openedChest && Input.GetKeyDown(KeyCode.E)) {
-                OpenTreasure(playerController);
-            }
+            _inCollisionRange = true;
+            _playerInRange = playerController;
         }
     }    
+
+    private void OnTriggerExit(Collider collision) {
+        if (collision.TryGetComponent(out PlayerController _)) {
+            _inCollisionRange = false;
+        }
+    }
 
     private void OpenTreasure(PlayerController playerController) {
         mask.Use(playerController);
         Debug.Log($"Collected {mask.maskName}");
         _openedChest = true;
         trashCanLid.SetActive(false);
-        // Disabling the trigger stops further OnTriggerStay calls, so the chest cannot be
-        // reopened.
+        // Disabling the trigger stops further OnTriggerStay calls; _openedChest keeps the chest
+        // from being reopened.
         _collider.enabled = false;
     }
 }

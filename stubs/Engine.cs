@@ -18,11 +18,12 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour owner, IEnumerator routine, int frame, double due)> routines = new();
         static HashSet<(Collider, Collider)> touching = new();
         internal static double time;
+        static double physicsTime;
         static int frame;
 
         /// <summary>
-        /// Plays one frame: Awake and Start on new components, Update, coroutines, physics, triggers,
-        /// animators, rendering for each camera, then destruction.
+        /// Plays one frame: Awake and Start on new components, physics and triggers when a fixed step is
+        /// due, Update, coroutines, animators, rendering for each camera, then destruction.
         /// </summary>
         public static void Tick(float deltaTime, params KeyCode[] keysDown)
         {
@@ -40,6 +41,41 @@ namespace UnityEngine
                 ready.ForEach(b => Send(b, "Start"));
             }
 
+            // Physics runs on its own fixed step, before Update: a frame shorter than the step holds none.
+            float step = (float)(time - physicsTime);
+            if (step >= Time.fixedDeltaTime)
+            {
+                physicsTime = time;
+                foreach (Rigidbody body in Active<Rigidbody>())
+                {
+                    body.velocity += body.force / body.mass * step;
+                    body.force = Vector3.zero;
+                    body.transform.position += body.velocity * step;
+                }
+
+                List<Collider> colliders = Active<Collider>().Where(c => c.enabled).ToList();
+                var now = new HashSet<(Collider, Collider)>();
+                for (int i = 0; i < colliders.Count; i++)
+                {
+                    for (int j = i + 1; j < colliders.Count; j++)
+                    {
+                        Collider a = colliders[i], b = colliders[j];
+                        if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger)) continue;
+                        if (Vector3.Distance(a.transform.position, b.transform.position) > a.radius + b.radius) continue;
+                        string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
+                        now.Add((a, b));
+                        SendAll(a.gameObject, message, b);
+                        SendAll(b.gameObject, message, a);
+                    }
+                }
+                foreach (var (a, b) in touching.Except(now).Where(pair => pair.Item1 && pair.Item2))
+                {
+                    SendAll(a.gameObject, "OnTriggerExit", b);
+                    SendAll(b.gameObject, "OnTriggerExit", a);
+                }
+                touching = now;
+            }
+
             foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
             {
                 if (behaviour.enabled) Send(behaviour, "Update");
@@ -54,30 +90,6 @@ namespace UnityEngine
                     Resume(routine.owner, routine.routine);
                 }
             }
-
-            foreach (Rigidbody body in Active<Rigidbody>())
-            {
-                body.velocity += body.force / body.mass * deltaTime;
-                body.force = Vector3.zero;
-                body.transform.position += body.velocity * deltaTime;
-            }
-
-            List<Collider> colliders = Active<Collider>().Where(c => c.enabled).ToList();
-            var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < colliders.Count; i++)
-            {
-                for (int j = i + 1; j < colliders.Count; j++)
-                {
-                    Collider a = colliders[i], b = colliders[j];
-                    if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger)) continue;
-                    if (Vector3.Distance(a.transform.position, b.transform.position) > a.radius + b.radius) continue;
-                    string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
-                    now.Add((a, b));
-                    SendAll(a.gameObject, message, b);
-                    SendAll(b.gameObject, message, a);
-                }
-            }
-            touching = now;
 
             foreach (Animator animator in Active<Animator>())
             {

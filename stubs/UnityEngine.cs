@@ -214,6 +214,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
+        public static float fixedDeltaTime = 0.02f;
     }
 
     public static class Random

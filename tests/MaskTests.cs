@@ -37,8 +37,8 @@ public class MaskTests : SceneTest
         Assert.Equal(0, holder.MaskCount);
 
         player.transform.position = new Vector3(0, 0, 4);
-        Engine.Tick(0.1f);
-        Engine.Tick(0.1f, KeyCode.E);
+        Ticks(2, 0.1f);
+        Engine.Tick(0.01f, KeyCode.E); // shorter than the physics step
         Assert.Equal(7, player.stats[Stats.MovementSpeed].GetValue());
         Assert.False(lid.activeSelf);
         Assert.False(trigger.enabled);

@@ -26,6 +26,7 @@ public class MeleeTests : SceneTest
     {
         var goose = SwordOnGoose();
         Engine.Tick(0.25f, KeyCode.Mouse0);
+        Engine.Tick(0.25f);
         Assert.Equal(90, goose._currentHealth);
         Ticks(8, 0.25f);
         Assert.Equal(90, goose._currentHealth);
@@ -37,7 +38,7 @@ public class MeleeTests : SceneTest
         var goose = SwordOnGoose();
         Engine.Tick(0.25f, KeyCode.Mouse0);
         Engine.Tick(0.25f, KeyCode.Mouse0);
-        Ticks(2, 0.25f);
+        Ticks(4, 0.25f);
         Assert.Equal(90, goose._currentHealth);
         Engine.Tick(0.25f);
         Assert.Equal(80, goose._currentHealth);
