@@ -20,21 +20,20 @@ public class TreasureChest : MonoBehaviour {
     private void Update() {
         // GetKeyDown is true for one frame only and a frame need not hold a physics step, so the
         // key is read here, every frame, while the player is inside the trigger.
-        if (_inCollisionRange && !_openedChest && Input.GetKeyDown(KeyCode.E)) {
+        if (_playerInRange && !_openedChest && Input.GetKeyDown(KeyCode.E)) {
             OpenTreasure(_playerInRange);
         }
     }
 
     private void OnTriggerStay(Collider collision) {
         if (collision.TryGetComponent(out PlayerController playerController)) {
-            _inCollisionRange = true;
             _playerInRange = playerController;
         }
     }    
 
     private void OnTriggerExit(Collider collision) {
         if (collision.TryGetComponent(out PlayerController _)) {
-            _inCollisionRange = false;
+            _playerInRange = null;
         }
     }
 
