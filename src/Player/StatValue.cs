@@ -8,7 +8,7 @@ namespace Player
     [Serializable]
     public struct StatValue
     {
-        public global::Player.Stats stat;
+        public Stats stat;
         public float value;
     }
 }
